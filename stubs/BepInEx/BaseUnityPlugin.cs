@@ -1,0 +1,20 @@
+// Stand-in for the BepInEx mod loader's BaseUnityPlugin, the base of a plug-in.
+using System.IO;
+using System.Reflection;
+using BepInEx.Configuration;
+using UnityEngine;
+
+namespace BepInEx
+{
+	public abstract class BaseUnityPlugin : MonoBehaviour
+	{
+		protected BaseUnityPlugin()
+		{
+			string guid = GetType().GetCustomAttribute<BepInPlugin>().GUID;
+			Config = new ConfigFile(Path.Combine("BepInEx", "config", guid + ".cfg"));
+		}
+
+		/// <summary>The plug-in's settings, in BepInEx/config/GUID.cfg below the current folder.</summary>
+		public ConfigFile Config { get; }
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for the game's CraftingStation.
+using UnityEngine;
+
+public class CraftingStation : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stand-in for the game's ItemDrop.
+using UnityEngine;
+
+public class ItemDrop : MonoBehaviour
+{
+}
