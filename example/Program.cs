@@ -33,8 +33,8 @@ public static class Program
 		var scene = Wake<ZNetScene>(scene => scene.m_prefabs.AddRange(items.Append(new GameObject("piece_workbench").AddComponent<CraftingStation>().gameObject)));
 		var database = Wake<ObjectDB>(database => database.m_items.AddRange(items));
 		var spawns = Wake<SpawnSystem>(system => system.m_spawners.AddRange(new[] {
-			new SpawnSystem.SpawnData { m_name = "Lox", m_prefab = new GameObject("Lox"), m_biome = Heightmap.Biome.Plains },
-			new SpawnSystem.SpawnData { m_name = "Deer", m_prefab = new GameObject("Deer"), m_biome = Heightmap.Biome.Meadows },
+			new SpawnSystem.SpawnData { m_prefab = new GameObject("Lox"), m_biome = Heightmap.Biome.Plains },
+			new SpawnSystem.SpawnData { m_prefab = new GameObject("Deer"), m_biome = Heightmap.Biome.Meadows },
 		}));
 		new GameObject("Text").AddComponent<Localize>();
 		return (scene, database, spawns);

@@ -14,7 +14,6 @@ namespace BepInEx
 			Config = new ConfigFile(Path.Combine("BepInEx", "config", guid + ".cfg"));
 		}
 
-		/// <summary>The plug-in's settings, in BepInEx/config/GUID.cfg below the current folder.</summary>
 		public ConfigFile Config { get; }
 	}
 }

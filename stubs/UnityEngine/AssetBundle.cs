@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's AssetBundle, reading a text placeholder: a line an asset ("Type Name Component..."),
-// then lines "[Component.]field = value", the value naming a component, listing assets, or text. Assets are not woken.
+// then lines "[Component.]field = value", where a value names a component, lists assets, or is text.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -9,8 +9,6 @@ namespace UnityEngine
 
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
 		/// <summary>A copy of this component on another GameObject, not yet woken.</summary>
 		internal virtual Component CopyTo(GameObject owner)
 		{

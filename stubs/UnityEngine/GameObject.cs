@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
-		/// <summary>Turning an inactive object on wakes its components: Awake once, OnEnable each time.</summary>
+		/// <summary>Turning it on wakes its components: Awake once, OnEnable each time.</summary>
 		public void SetActive(bool value)
 		{
 			bool waking = value && !m_active;
@@ -44,7 +44,7 @@ namespace UnityEngine
 
 		internal Component GetComponent(Type type) => m_components.FirstOrDefault(type.IsInstanceOfType);
 
-		/// <summary>Copies this and its components, with references between them pointing into the copy, and wakes it.</summary>
+		/// <summary>Copies it and its components, pointing references between them into the copy, and wakes it.</summary>
 		internal GameObject Copy()
 		{
 			var copy = (GameObject)MemberwiseClone();
@@ -58,7 +58,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>Awake the first time, then OnEnable, where the component has them.</summary>
 		private static void Wake(Component component)
 		{
 			if (!component.m_awake)
