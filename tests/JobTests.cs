@@ -85,11 +85,11 @@ public class JobTests(Game game)
 		Assert.Empty(Program.Wake<ZNetScene>(_ => { }).m_prefabs);
 		ZNetScene.instance = scene;
 		Assert.Empty(Program.Wake<ObjectDB>(database => database.m_items.AddRange(Program.Items(new[] { "Tar" }))).m_recipes);
-		var holder = new GameObject("ObjectDB");
-		holder.SetActive(false);
-		var copied = holder.AddComponent<ObjectDB>();
-		copied.m_items.AddRange(Program.Items(Program.ItemNames));
-		copied.CopyOtherDB(new GameObject("Other").AddComponent<ObjectDB>());
-		Assert.Equal("Dragoon Saddle", Assert.Single(copied.m_recipes).name);
+		Program.Wake<ObjectDB>(database =>
+		{
+			database.m_items.AddRange(Program.Items(Program.ItemNames));
+			database.CopyOtherDB(new GameObject("Other").AddComponent<ObjectDB>());
+			Assert.Equal("Dragoon Saddle", Assert.Single(database.m_recipes).name);
+		});
 	}
 }

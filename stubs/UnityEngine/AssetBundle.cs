@@ -16,10 +16,11 @@ namespace UnityEngine
 		{
 			var bundle = new AssetBundle();
 			Object asset = null;
-			foreach (string line in new StreamReader(stream).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-				if (line.Contains('=') && line[0] != '#')
+			var lines = new StreamReader(stream).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+			foreach (string line in lines.Where(line => line[0] != '#'))
+				if (line.Contains('='))
 					bundle.Set(asset, line.Split('=', StringSplitOptions.TrimEntries));
-				else if (line[0] != '#')
+				else
 					asset = bundle.Add(line.Split(' '));
 			return bundle;
 		}
