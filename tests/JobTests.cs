@@ -52,11 +52,11 @@ public class JobTests(Game game)
 	}
 
 	[Fact]
-	public void Spawns_PlainsBecomeDragonsAndOtherBiomesStay()
+	public void Spawns_PlainsGetADragonTwinAndAllStay()
 	{
-		var (plains, other) = (game.Started.Spawns.m_spawners[0], game.Started.Spawns.m_spawners[1]);
-		Assert.Equal(("CustomDragoo", dragoon), (plains.m_name, plains.m_prefab));
-		Assert.Equal(("Deer", Heightmap.Biome.Meadows), (other.m_prefab.name, other.m_biome));
+		var spawns = game.Started.Spawns.m_spawners;
+		Assert.Equal(new[] { "Lox", "Deer", "CustomDragoo" }, spawns.Select(spawn => spawn.m_prefab.name));
+		Assert.Equal(("CustomDragoo", Heightmap.Biome.Plains), (spawns[2].m_name, spawns[2].m_biome));
 	}
 
 	[Fact]
@@ -85,11 +85,12 @@ public class JobTests(Game game)
 		Assert.Empty(Program.Wake<ZNetScene>(_ => { }).m_prefabs);
 		ZNetScene.instance = scene;
 		Assert.Empty(Program.Wake<ObjectDB>(database => database.m_items.AddRange(Program.Items(new[] { "Tar" }))).m_recipes);
-		Program.Wake<ObjectDB>(database =>
+		var copied = Program.Wake<ObjectDB>(database =>
 		{
 			database.m_items.AddRange(Program.Items(Program.ItemNames));
 			database.CopyOtherDB(new GameObject("Other").AddComponent<ObjectDB>());
-			Assert.Equal("Dragoon Saddle", Assert.Single(database.m_recipes).name);
 		});
+		copied.CopyOtherDB(new GameObject("Other").AddComponent<ObjectDB>());
+		Assert.Equal("Dragoon Saddle", Assert.Single(copied.m_recipes).name);
 	}
 }

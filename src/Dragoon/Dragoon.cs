@@ -139,7 +139,7 @@ namespace Dragoon
 			// Single throws if no embedded resource, or more than one, ends with the bundle name.
 			string text = typeof(Dragoon).Assembly.GetManifestResourceNames().Single((string s) => s.EndsWith(bundleName));
 
-			using Stream stream = typeof(Dragoon).Assembly.GetManifestResourceStream(text);
+			Stream stream = typeof(Dragoon).Assembly.GetManifestResourceStream(text);
 			return AssetBundle.LoadFromStream(stream);
 		}
         #endregion dragonRecipe
@@ -190,10 +190,9 @@ namespace Dragoon
                 // which keeps out the empty database built early on.
                 if (__instance.m_items.Count > 0)
                 {
-                    if (__instance.GetItemPrefab("Amber") != null)
+                    if (__instance.GetItemPrefab("Amber") != null && !__instance.m_items.Contains(Saddle))
                     {
-                        // Both this patch and the Awake one can run on the same database, and each
-                        // run adds the items and the recipe again.
+                        // Both this patch and the Awake one can run on the same database; only the first adds.
                         __instance.m_items.Add(FireAttack);
                         __instance.m_items.Add(Saddle);
                         ConsumeItems();
@@ -213,7 +212,7 @@ namespace Dragoon
             {
                 if (__instance.m_items.Count > 0)
                 {
-                    if (__instance.GetItemPrefab("Amber") != null)
+                    if (__instance.GetItemPrefab("Amber") != null && !__instance.m_items.Contains(Saddle))
                     {
                         __instance.m_items.Add(FireAttack);
                         __instance.m_items.Add(Saddle);
@@ -226,7 +225,7 @@ namespace Dragoon
 
         }
 
-		//turning plains spawns into spawns of the custom dragon
+		//adding a spawn of the custom dragon beside each plains spawn
         [HarmonyPatch(typeof(SpawnSystem), "Awake")]
         public static class SpawnSystemPatch {
 
@@ -240,15 +239,14 @@ namespace Dragoon
                 {
                     if (spawnData.m_biome == Heightmap.Biome.Plains) 
                     {
-						doubles.Add(spawnData);
+						doubles.Add(spawnData.Clone());
                     }
                 }
                 foreach (SpawnSystem.SpawnData spawnData in doubles)
                 {
 					if (spawnData.m_biome == Heightmap.Biome.Plains)
 					{
-						// Edits the gathered entries themselves, so the original plains spawns
-						// turn into dragon spawns and then get added a second time.
+						// Edits the gathered copies, so the plains spawns stay and each gets a dragon twin.
 						spawnData.m_name = "CustomDragoo";
 						// Looks up the prefab by name, so it needs ZNetScene already set up and
 						// the dragon registered under "CustomDragoo".

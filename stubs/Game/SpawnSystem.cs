@@ -19,5 +19,7 @@ public class SpawnSystem : MonoBehaviour
 		public Heightmap.BiomeArea m_biomeArea;
 		public bool m_inForest;
 		public bool m_huntPlayer;
+
+		public SpawnData Clone() => (SpawnData)MemberwiseClone();
 	}
 }
