@@ -56,7 +56,7 @@ public class JobTests(Game game)
 	{
 		var spawns = game.Started.Spawns.m_spawners;
 		Assert.Equal(new[] { "Lox", "Deer", "CustomDragoo" }, spawns.Select(spawn => spawn.m_prefab.name));
-		Assert.Equal(("CustomDragoo", Heightmap.Biome.Plains), (spawns[2].m_name, spawns[2].m_biome));
+		Assert.Equal(("CustomDragoo", dragoon, Heightmap.Biome.Plains), (spawns[2].m_name, spawns[2].m_prefab, spawns[2].m_biome));
 	}
 
 	[Fact]
