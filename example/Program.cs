@@ -50,7 +50,7 @@ public static class Program
 	public static void Main()
 	{
 		var (scene, database, spawns) = Start();
-		var prefabs = new[] { dragoon, eggooon, Fireball, FireAttack, Saddle }.Select(prefab => prefab.name).ToList();
+		var prefabs = new[] { dragoon, DragoonEgg, Fireball, FireAttack, Saddle }.Select(prefab => prefab.name).ToList();
 		Console.WriteLine("1. Patched: " + string.Join(", ", Harmony.GetAllPatchedMethods().Select(method => method.DeclaringType.Name + "." + method.Name)));
 		Console.WriteLine($"   assets: {string.Join(", ", prefabs)}, {SaddleRecipe.name}; settings: {DragonName.Value}, {SaddleName.Value}, {SaddleDescrip.Value}");
 		Console.WriteLine("2. In the scene by name: " + string.Join(", ", prefabs.Where(name => scene.GetPrefab(name) != null)));

@@ -33,7 +33,7 @@ public class JobTests(Game game)
 	[Fact]
 	public void Scene_HoldsTheFivePrefabsByName()
 	{
-		foreach (var prefab in new[] { dragoon, eggooon, Fireball, FireAttack, Saddle })
+		foreach (var prefab in new[] { dragoon, DragoonEgg, Fireball, FireAttack, Saddle })
 			Assert.Same(prefab, game.Started.Scene.GetPrefab(prefab.name));
 	}
 

@@ -21,7 +21,7 @@ namespace Dragoon
 		private const string ModVersion = "0.1.3";
 		private const string ModGUID = "come.calrarix.Dragoon";
 		public static GameObject dragoon { get; set; }
-		public static GameObject eggooon { get; set; }
+		public static GameObject DragoonEgg { get; set; }
 		public static GameObject FireAttack { get; set; }
 		public static GameObject Fireball { get; set; }
 		public static GameObject Saddle { get; set; }
@@ -47,7 +47,7 @@ namespace Dragoon
             _harmony.PatchAll(assembly);
             var bundle = LoadAssetBundle("dragoon");
             dragoon = bundle.LoadAsset<GameObject>("CustomDragoo");
-            eggooon = bundle.LoadAsset<GameObject>("DragoonEgg");
+            DragoonEgg = bundle.LoadAsset<GameObject>("DragoonEgg");
             Fireball = bundle.LoadAsset<GameObject>("dragoon_fireball_projectile");
             FireAttack = bundle.LoadAsset<GameObject>("dragoon_spit_fire");
             Saddle = bundle.LoadAsset<GameObject>("SaddleDragoon");
@@ -161,9 +161,9 @@ namespace Dragoon
                     var DragonHash = dragoon.GetHashCode();
                     __instance.m_namedPrefabs.Add(DragonHash, dragoon);
 
-                    __instance.m_prefabs.Add(eggooon);
-                    var EggoonHash = eggooon.GetHashCode();
-                    __instance.m_namedPrefabs.Add(EggoonHash, eggooon);
+                    __instance.m_prefabs.Add(DragoonEgg);
+                    var EggoonHash = DragoonEgg.GetHashCode();
+                    __instance.m_namedPrefabs.Add(EggoonHash, DragoonEgg);
 
                     __instance.m_prefabs.Add(Fireball);
                     var FireballHash = Fireball.GetHashCode();
