@@ -268,7 +268,7 @@ namespace Dragoon
 		/// config edits show up after a restart.
 		/// </summary>
 		[HarmonyPatch(typeof(Localize), "Awake")]
-		public static class TestLocalizationPatch {
+		public static class LocalizationPatch {
 			public static void Postfix()
 			{
 				Localization.instance.AddWord("enemy_dragoon", DragonName.Value);
