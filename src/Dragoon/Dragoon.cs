@@ -158,24 +158,19 @@ namespace Dragoon
                     __instance.m_prefabs.Add(dragoon);
                     // Keys are the objects' GetHashCode, not a hash of the prefab name, so these
                     // entries sit apart from lookups by name.
-                    var DragonHash = dragoon.GetHashCode();
-                    __instance.m_namedPrefabs.Add(DragonHash, dragoon);
+                    __instance.m_namedPrefabs.Add(dragoon.GetHashCode(), dragoon);
 
                     __instance.m_prefabs.Add(DragoonEgg);
-                    var EggoonHash = DragoonEgg.GetHashCode();
-                    __instance.m_namedPrefabs.Add(EggoonHash, DragoonEgg);
+                    __instance.m_namedPrefabs.Add(DragoonEgg.GetHashCode(), DragoonEgg);
 
                     __instance.m_prefabs.Add(Fireball);
-                    var FireballHash = Fireball.GetHashCode();
-                    __instance.m_namedPrefabs.Add(FireballHash, Fireball);
+                    __instance.m_namedPrefabs.Add(Fireball.GetHashCode(), Fireball);
 
                     __instance.m_prefabs.Add(FireAttack);
-                    var FireAttackHash = FireAttack.GetHashCode();
-                    __instance.m_namedPrefabs.Add(FireAttackHash, FireAttack);
+                    __instance.m_namedPrefabs.Add(FireAttack.GetHashCode(), FireAttack);
 
                     __instance.m_prefabs.Add(Saddle);
-                    var SaddleHash = Saddle.GetHashCode();
-                    __instance.m_namedPrefabs.Add(SaddleHash, Saddle);
+                    __instance.m_namedPrefabs.Add(Saddle.GetHashCode(), Saddle);
                 }
             }
         }
