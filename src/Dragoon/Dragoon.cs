@@ -72,7 +72,7 @@ namespace Dragoon
         {
             // The recipe asset is cast in place, so each call rewrites the same Recipe object
             // instead of making a new one.
-            Saddler = (object)SaddleRecipe as Recipe;
+            Saddler = SaddleRecipe as Recipe;
             Saddler.m_amount = 1;
             SaddleRecipe.name = "Dragoon Saddle";
             Saddler.m_enabled = true;
