@@ -131,8 +131,7 @@ namespace Dragoon
 		}
 		private static ItemDrop ReturnDrop(string name)
 		{
-			var drop = ZNetScene.instance.GetPrefab(name).GetComponent<ItemDrop>();
-			return drop;
+			return ZNetScene.instance.GetPrefab(name).GetComponent<ItemDrop>();
 		}
 		private static AssetBundle LoadAssetBundle(string bundleName)
 		{
