@@ -136,9 +136,9 @@ namespace Dragoon
 		private static AssetBundle LoadAssetBundle(string bundleName)
 		{
 			// Single throws if no embedded resource, or more than one, ends with the bundle name.
-			string text = typeof(Dragoon).Assembly.GetManifestResourceNames().Single((string s) => s.EndsWith(bundleName));
+			string resourceName = typeof(Dragoon).Assembly.GetManifestResourceNames().Single(s => s.EndsWith(bundleName));
 
-			Stream stream = typeof(Dragoon).Assembly.GetManifestResourceStream(text);
+			Stream stream = typeof(Dragoon).Assembly.GetManifestResourceStream(resourceName);
 			return AssetBundle.LoadFromStream(stream);
 		}
         #endregion dragonRecipe
