@@ -31,14 +31,9 @@ public class SkinRandomizer : MonoBehaviour
 		if (hum.m_nview.GetZDO().GetBool(ColorSet)) 
 		{
 			int savedval = hum.m_nview.GetZDO().GetInt(ColorFieldName);
-		
-			{
-				ActiveMat = Materials[savedval];
-				gameObject.GetComponent<Renderer>().material.CopyPropertiesFromMaterial(ActiveMat);
-				SelectionMade = true;
-
-			}
-
+			ActiveMat = Materials[savedval];
+			gameObject.GetComponent<Renderer>().material.CopyPropertiesFromMaterial(ActiveMat);
+			SelectionMade = true;
 		} else 
 		{
 
